@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class GameSettings {
+
+	public static bool isAndroid(){
+		return Application.platform == RuntimePlatform.Android;
+	}
+}
