@@ -19,6 +19,16 @@ public class SceneTests {
 		return new Play(heights ?? new float[129, 129]);
 	}
 
+	/// <summary>Rides, turns the head with the drag, flies for that many frames.</summary>
+	static Play Flying(string drag, int frames) {
+		Play play = Scene();
+		play.Run("ride");
+		play.Run(drag);
+		play.Run("fly");
+		play.Run("frames " + frames);
+		return play;
+	}
+
 	static float Height(Play play) {
 		return play.figure.transform.position.y;
 	}
@@ -90,28 +100,16 @@ public class SceneTests {
 
 	[Fact]
 	public void FigureFliesWhereTheHeadLooks() {
-		Play play = Scene();
-		play.Run("ride");
-		play.Run("drag 10 -50");
-		play.Run("fly");
-		play.Run("frames 50");
+		Play play = Flying("drag 10 -50", 50);
 		Assert.True(Height(play) > 5 && play.figure.transform.position.x > 5);
 	}
 
 	[Fact]
 	public void FlightKeepsToItsLaneAndUnderTheCap() {
-		Play play = Scene();
-		play.Run("ride");
-		play.Run("drag 10 -50");
-		play.Run("fly");
-		play.Run("frames 1000");
+		Play play = Flying("drag 10 -50", 1000);
 		Assert.InRange(play.figure.transform.position.x, 10, 45);
 		Assert.InRange(Height(play), 165, 170.2f);
-		play = Scene();
-		play.Run("ride");
-		play.Run("drag -10 0");
-		play.Run("fly");
-		play.Run("frames 20");
+		play = Flying("drag -10 0", 20);
 		Assert.True(play.figure.transform.position.x < -1);
 	}
 
