@@ -7,7 +7,7 @@ using System.Reflection;
 
 namespace UnityEngine {
 	public class Object {
-		static readonly List<GameObject> scene = new List<GameObject>();
+		internal static readonly List<GameObject> scene = new List<GameObject>();
 		bool destroyed;
 		public virtual string name { get; set; }
 
@@ -36,7 +36,6 @@ namespace UnityEngine {
 			return scene.Where(go => go.activeInHierarchy).SelectMany(go => go.components).OfType<T>().ToArray();
 		}
 
-		protected static void register(GameObject go) { scene.Add(go); }
 	}
 
 	public class GameObject : Object {
@@ -49,7 +48,7 @@ namespace UnityEngine {
 			this.name = name;
 			transform = new Transform { gameObject = this };
 			components.Add(transform);
-			register(this);
+			scene.Add(this);
 		}
 
 		public void SetActive(bool value) { activeSelf = value; }
