@@ -139,7 +139,7 @@ public class APIGateway : MonoBehaviour {
 
 	[System.Obsolete]
 	public static bool UnityIsGfxQualityLow(){
-		return QualitySettings.antiAliasing > 0 || !(QualitySettings.GetQualityLevel() > 1);
+		return QualitySettings.antiAliasing == 0 || !(QualitySettings.GetQualityLevel() > 1);
 	}
 
 	public static string UnityGfxGetCurrentQuality(){

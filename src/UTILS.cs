@@ -26,8 +26,8 @@ public sealed class UTILS
 	}
 
 	/// <summary>
-	/// Returns the mean squared distance from the mean, e.g. {1,3} gives mean 2 and result 1. An
-	/// empty array gives NaN.
+	/// Returns the root of the mean squared distance from the mean, e.g. {0,4} gives mean 2 and
+	/// result 2. An empty array gives NaN.
 	/// </summary>
 	public static float StdDev(float[] array){
 		float total = 0;
@@ -40,7 +40,7 @@ public sealed class UTILS
 		foreach(float f in array){
 			total = total + (f-mean)*(f-mean);
 		}
-		return total / array.Length;
+		return Mathf.Sqrt(total / array.Length);
 	}
 
 	public static Color cloneWithAlpha(Color c, float a){
@@ -184,7 +184,7 @@ public sealed class UTILS
 	}
 
 	private static float normalizeEuler(float f){
-		return Mathf.Sign(f) * (f % 360);
+		return (f % 360 + 360) % 360;
 	}
 			
 }

@@ -150,7 +150,7 @@ namespace UnityEngine {
 		public static float Floor(float f) { return (float)Math.Floor(f); }
 		public static float Round(float f) { return (float)Math.Round(f); }
 		public static float Abs(float f) { return Math.Abs(f); }
-		public static float Sign(float f) { return f >= 0 ? 1 : -1; }
+		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
 		public static float Clamp(float v, float min, float max) { return v < min ? min : v > max ? max : v; }
 	}
 

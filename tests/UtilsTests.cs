@@ -13,7 +13,7 @@ public class UtilsTests {
 		Assert.Equal(1235, UTILS.getMS());
 		long now = DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond;
 		Assert.InRange(UTILS.getRealWorldTimeMS(), now, now + 1000);
-		Assert.Equal(1f, UTILS.StdDev(new[] { 1f, 3f }));
+		Assert.Equal(2f, UTILS.StdDev(new[] { 0f, 4f }));
 		AssertColor(0, 1, 1, UTILS.HSVToRGB(0.5f, 1, 1));
 		UTILS.RGBToHSV(new Color(1, 0, 0.5f, 1), out float h, out float s, out float v);
 		Assert.Equal(11 / 12f, h, 4);
@@ -21,6 +21,7 @@ public class UtilsTests {
 		Assert.Equal(1f, v);
 		Assert.Equal(0.3f, UTILS.cloneWithAlpha(Color.black, 0.3f).a);
 		Assert.Equal(20f, UTILS.eulerDeltaFixed(350, 10));
+		Assert.Equal(180f, UTILS.eulerDeltaFixed(-90, 90));
 		Assert.Equal(-20f, UTILS.eulerDelta(10, 350));
 	}
 
