@@ -118,7 +118,7 @@ public class APIGateway : MonoBehaviour {
 	}
 
 	public static Object UnityGetObject(string path){
-		return Resources.Load(path) as Object;
+		return Resources.Load(path);
 	}
 
 	public static Material UnityLoadMaterial(string name){

@@ -69,11 +69,11 @@ public sealed class UTILS
 		// H is expected in 0..1. Times 6 gives the hue sector and f the position inside it, e.g.
 		// H=0.5 gives h=3, f=0.
 		float h = H*6;
-		i = (float)Mathf.FloorToInt(h);
-		f = h - (float)(i);
+		i = Mathf.FloorToInt(h);
+		f = h - i;
 		p = V*(1.0f-S);
-		q = V*(1.0f-S*(f));
-		t = V*(1.0f-S*(1.0f-(f)));
+		q = V*(1.0f-S*f);
+		t = V*(1.0f-S*(1.0f-f));
 
 		switch((int)(i+1)) {
 			case(0):
