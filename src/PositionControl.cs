@@ -20,7 +20,7 @@ public class PositionControl : MonoBehaviour
 	private float[,] heights;
 	private bool fupenabled = false;
 	private bool flymode = false;
-	private Vector3 speed = new Vector3(0f,0f,0f);
+	private Vector3 speed = Vector3.zero;
 	
 	[SerializeField]
 	public Material[] sboxes;
